@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the screens.
+/// </summary>
+public class UIBase : MonoBehaviour {
+}
