@@ -145,13 +145,14 @@ public class LocalizeManager : Singleton<LocalizeManager> {
          {
             string lang = m_languages[i];
 
+            // A missing language node is logged and leaves that language's text empty.
             if( localization.SelectSingleNode( lang ) == null )
             {
                Debug.Log("!!");
+               texts[i] = string.Empty;
+               continue;
             }
 
-            // If a language node is missing, SelectSingleNode returns null and this line throws;
-            // the log line above does not stop it.
             texts[i] = localization.SelectSingleNode( lang ).InnerText;
          }
 

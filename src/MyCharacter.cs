@@ -138,15 +138,14 @@ public class MyCharacter : CharacterBase {
    }
 
    /// <summary>
-   /// index is 1-based; 0 or any value past charPosArr.Length is ignored, while negative values
-   /// pass the check and throw.
+   /// index is 1-based; 0, a negative value or any value past charPosArr.Length is ignored.
    /// </summary>
    public void MovePostion ( int index ) 
    {
       if( GameManager.instance.isGameEnd )
          return;
 
-      if( index == 0 || index > GameManager.instance.charPosArr.Length )
+      if( index <= 0 || index > GameManager.instance.charPosArr.Length )
          return;
 
       m_isMyPosition = false;
@@ -162,7 +161,7 @@ public class MyCharacter : CharacterBase {
       if( GameManager.instance.isGameEnd )
          return;
 
-      if( index == 0 || index > GameManager.instance.charPosArr.Length )
+      if( index <= 0 || index > GameManager.instance.charPosArr.Length )
          return;
 
       m_isMyPosition = true;
@@ -176,6 +175,8 @@ public class MyCharacter : CharacterBase {
 
    public void EndFeverTime ()
    {
+      // The event bubble comes back while an event story is still pending.
+      this.eventSprite.gameObject.SetActive( GameManager.instance.isEventStory );
    }
 
    public void ChangeEventStroyState ( int eventStoryIndex ) 
