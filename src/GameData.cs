@@ -5,7 +5,7 @@ public enum eSceneType
 {
    Title    = 0,
    Loading     ,
-   Game        ,
+   Game
 }
 
 public enum eSubGrade
@@ -13,12 +13,12 @@ public enum eSubGrade
    Normal   = 0,
    Copper      ,
    Silver      ,
-   Gold        ,
+   Gold
 }
 
 public enum eEffectSoundType
 {
-   Burning  = 0,
+   Burning  = 0
 }
 
 [System.Serializable]
