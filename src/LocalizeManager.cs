@@ -65,13 +65,11 @@ public class LocalizeManager : Singleton<LocalizeManager> {
 
       eLanguageType lang = eLanguageType.English;
 
-      // Walks the enum in order and keeps the first name that the system language starts with;
-      // English is the default.
+      // Walks the enum in order and keeps the first name that the system language starts with, or that
+      // starts with it (plain Portuguese or Chinese takes the first of its kinds); English is the default.
       for( int i = 0; i < (int)eLanguageType.Count; i++ )
       {
-         // This is a prefix match on enum names, so a system language name that only starts with a
-         // listed name still matches it.
-         if( systemLanguage.StartsWith( lang.ToString() ) )
+         if( systemLanguage.StartsWith( lang.ToString() ) || lang.ToString().StartsWith( systemLanguage ) )
          {
             m_currLanguage = lang;
             break;

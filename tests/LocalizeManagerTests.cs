@@ -30,6 +30,13 @@ public class LocalizeManagerTests {
       Assert.Equal( LocalizeManager.eLanguageType.Japanese, localize.currLanguage );
       Assert.Equal( "ロード中...", localize.Get( "Loading" ) );
 
+      CultureInfo.CurrentUICulture = new CultureInfo( "pt-BR" );
+      localize.SetCurrLanguage();
+      Assert.Equal( LocalizeManager.eLanguageType.PortugueseBrazil, localize.currLanguage );
+      CultureInfo.CurrentUICulture = new CultureInfo( "zh" );
+      localize.SetCurrLanguage();
+      Assert.Equal( LocalizeManager.eLanguageType.ChineseSimplified, localize.currLanguage );
+
       CultureInfo.CurrentUICulture = new CultureInfo( "de-DE" );
       localize.Clear();
 
