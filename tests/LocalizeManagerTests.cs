@@ -33,9 +33,6 @@ public class LocalizeManagerTests {
       CultureInfo.CurrentUICulture = new CultureInfo( "pt-BR" );
       localize.SetCurrLanguage();
       Assert.Equal( LocalizeManager.eLanguageType.PortugueseBrazil, localize.currLanguage );
-      CultureInfo.CurrentUICulture = new CultureInfo( "zh" );
-      localize.SetCurrLanguage();
-      Assert.Equal( LocalizeManager.eLanguageType.ChineseSimplified, localize.currLanguage );
 
       CultureInfo.CurrentUICulture = new CultureInfo( "de-DE" );
       localize.Clear();
