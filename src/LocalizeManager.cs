@@ -85,7 +85,7 @@ public class LocalizeManager : Singleton<LocalizeManager> {
 
    public void SetCurrLanguage ( eLanguageType type )
    {
-      if( (int)type < (int)eLanguageType.Count )
+      if( type < eLanguageType.Count )
       {
          m_currLanguage = type;
       }

@@ -177,7 +177,7 @@ public class NotiPopup : CommonPopup {
 
             // Past Block the state reaches Count, and the timer is only pushed back by the pause
             // time; the blocking animation does not restart while m_handBlockAni stays set.
-            if( (int)m_currHandState >= (int)eHandState.Count )
+            if( m_currHandState >= eHandState.Count )
             {
                m_handTime = Time.deltaTime;
                m_handPassTime = Time.deltaTime + HAND_ANI_PAUSE_TIME;
@@ -217,7 +217,7 @@ public class NotiPopup : CommonPopup {
 
             // The release animation runs down from Block toward StandBy and only the left hand is
             // updated. When it reaches None, it only re-arms the pause timer.
-            if( (int)m_currHandState <= 0 )
+            if( m_currHandState <= eHandState.None )
             {
                m_handTime = Time.deltaTime;
                m_handPassTime = Time.deltaTime + HAND_ANI_PAUSE_TIME;
