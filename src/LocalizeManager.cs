@@ -108,7 +108,7 @@ public class LocalizeManager : Singleton<LocalizeManager> {
          return string.Empty;
       }
 
-      string[] texts = new string[m_languages.Length];
+      string[] texts;
       m_localizeList.TryGetValue(key, out texts);
 
 		// This assumes each stored array holds one entry per m_languages name, in the same order
